@@ -132,7 +132,7 @@ public class JobTests
         for (int spawn = 0; spawn < 12; spawn++)
         {
             Play.Run("150");
-            Transform made = Assert.Single(Platforms().Where(p => p.position.z == 80));
+            Transform made = Assert.Single(Platforms(), p => p.position.z == 80);
             Assert.InRange(made.position.x, lastX - 26, lastX + 26);
             Assert.Matches("^(0 1|10 -1) -0.065$", $"{made.position.y} {(made.rotation * Vector3.up).y:F0} {made.GetComponent<PlatformMovementScript>().speed}");
             lastX = made.position.x;
