@@ -7,7 +7,7 @@ public class JobTests
 {
     public JobTests()
     {
-        (Time.time, Physics.gravity, Application.quitRequested) = (0, new Vector3(0, -9.81f, 0), false);
+        (Time.time, Application.quitRequested) = (0, false);
         SceneManager.objects.Clear();
         Play.Load();
     }
@@ -98,8 +98,9 @@ public class JobTests
     public void ReturnRestartsWithNoCoins()
     {
         Play.Run("100 touch Coin1");
-        Play.Run("enter");
+        Play.Run("shift enter");
         Play.Run("");
+        Assert.Equal(-9.81f, Physics.gravity.y);
         Assert.Matches("Coins x 0\n.*Starting in / 5", Play.Screen());
     }
 
@@ -129,7 +130,7 @@ public class JobTests
     {
         GameObject.Find("LaneSpawner").SetActive(false);
         float lastX = 0;
-        for (int spawn = 0; spawn < 12; spawn++)
+        for (int spawn = 0; spawn < 30; spawn++)
         {
             Play.Run("150");
             Transform made = Assert.Single(Platforms(), p => p.position.z == 80);
@@ -137,6 +138,7 @@ public class JobTests
             Assert.Matches("^(0 1|10 -1) -0.065$", $"{made.position.y} {(made.rotation * Vector3.up).y:F0} {made.GetComponent<PlatformMovementScript>().speed}");
             lastX = made.position.x;
         }
+        Assert.Contains("Platform3", Play.Screen());
     }
 
     [Fact]

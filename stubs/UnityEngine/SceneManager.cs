@@ -39,7 +39,7 @@ public static class SceneManager
 
     static void Run(List<MonoBehaviour> scripts, string method)
     {
-        foreach (MonoBehaviour script in scripts.Where(s => s.enabled && s.gameObject.activeSelf && (method != "Start" || started.Add(s))))
+        foreach (MonoBehaviour script in scripts.Where(s => s.enabled && (method != "Start" || started.Add(s))))
         {
             script.Call(method);
         }

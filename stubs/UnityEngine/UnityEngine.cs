@@ -136,13 +136,13 @@ public class Rigidbody : Component
     public float maxAngularVelocity = 7;
     private Vector3 change;
 
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => change += mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
+    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => change += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 
     internal void Step()
     {
-        velocity += change + Physics.gravity * Time.fixedDeltaTime;
+        velocity += change + Physics.gravity * Time.deltaTime;
         change = default;
-        transform.position += velocity * Time.fixedDeltaTime;
+        transform.position += velocity * Time.deltaTime;
     }
 }
 
@@ -196,7 +196,6 @@ public static class Physics
 public static class Time
 {
     public static float deltaTime = 0.02f;
-    public static float fixedDeltaTime = 0.02f;
     public static float time;
 }
 

@@ -20,6 +20,10 @@ public class Pmovement : MonoBehaviour
     void Start()
     {
         body = GetComponent<Rigidbody>();
+        if(Physics.gravity.y > 0)
+        {
+            Physics.gravity *= -1;
+        }
     }
 
     // Update is called once per frame

@@ -55,13 +55,13 @@ public class PlatformSpawnScript : MonoBehaviour
             //spawns on floor
             if(onCeiling == false)
             {
-                GameObject plat = Instantiate(platforms[Random.Range(0, platTypes-1)], new Vector3(newX, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject plat = Instantiate(platforms[Random.Range(0, platTypes)], new Vector3(newX, transform.position.y, transform.position.z), Quaternion.identity);
                 plat.GetComponent<PlatformMovementScript>().speed = difSpeed;
             } 
             //spawns on ceiling
             else
             {
-                GameObject plat = Instantiate(platforms[Random.Range(0, platTypes-1)], new Vector3(newX, transform.position.y+ceiling_distance, transform.position.z), upsideDown);
+                GameObject plat = Instantiate(platforms[Random.Range(0, platTypes)], new Vector3(newX, transform.position.y+ceiling_distance, transform.position.z), upsideDown);
                 plat.GetComponent<PlatformMovementScript>().speed = difSpeed;
             }
 
